@@ -57,7 +57,7 @@ public class Civilian : MonoBehaviour {
 				GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().level == 6){
 
 				GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(1);
-				PreferenceManager.setTutorialPlayed(1);
+				PreferenceManager.setTutorialPlayed(6);
 			}
 			attachBallon(colObj);
 			

@@ -27,7 +27,7 @@ public class FireGangsterScript : MonoBehaviour {
 	{
 		if(transform.GetComponent<Enemy>().isAlive)
 		{
-			if(!Constant.isLevelCompleted)
+			if(!Constant.isLevelCompletedShown)
 			{
 			if(timeLeft>0)
 			{
@@ -55,7 +55,7 @@ public class FireGangsterScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator Fire()
 	{
-		if(!Constant.isLevelCompleted){
+		if(!Constant.isLevelCompletedShown){
 		anim.SetInteger("state",1);
 		transform.GetComponent<Enemy>().isAlive=false;
 	

@@ -6,6 +6,7 @@ using System.Linq;
 public class GameplayScript : MonoBehaviour
 {
 	private const float LVLCOMPLETE_DELAY = 2.0f;
+	[SerializeField]
 	private TextMesh hummingMissileCount;
 	public TextMesh totalCoins;
 	public TextMesh totalFuel;
@@ -22,8 +23,7 @@ public class GameplayScript : MonoBehaviour
 		// Runs before calculateEnemiesCount, so totalEnemies is still zero here; only the alive
 		// count and HUD are set.
 		updateEnemyCount();
-		// The stored total is set to 30 whatever the container holds; onTankDestroyed tests this
-		// value, not totalEnemies.
+		// The stored total is set to 30 whatever the container holds.
 		Constant.totalEnemyCount = 30;
 		Constant.isGamePaused = false;
 		calculateEnemiesCount();
@@ -60,13 +60,11 @@ public class GameplayScript : MonoBehaviour
 	{
 		totalEnemies--;
 		setGameplayData();
-		// Only Constant.totalEnemyCount is checked here; the local decrement above does not change
-		// it.
-		if (Constant.totalEnemyCount == 0)
+		if (totalEnemies == 0)
 		{
 			
 			isLevelComplete = true;
-			Invoke("onLevelComplete", LVLCOMPLETE_DELAY);
+			Invoke("showLvelCompletePlusAchievements", LVLCOMPLETE_DELAY);
 			
 		}
 	}

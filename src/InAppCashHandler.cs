@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills six cash store rows from Constants; both arrays need at least six entries or Start throws.
+/// Fills six cash store rows from Constant; both arrays need at least six entries or Start throws.
 /// </summary>
 public class InAppCashHandler : MonoBehaviour {
 
@@ -27,7 +27,7 @@ public class InAppCashHandler : MonoBehaviour {
 	void Start () {
 		inapp = GameObject.Find("InAppHandler").GetComponent<InAppHandler>();
 		
-		InAppCashItems = Constants.InAppPriceForCash;
+		InAppCashItems = Constant.InAppPriceForCash;
 		
 		// Prices show as the raw double after a dollar sign, so 0.99 reads "$ 0.99" and 1.0 reads
 		// "$ 1".
@@ -38,7 +38,7 @@ public class InAppCashHandler : MonoBehaviour {
 		item5Price.text = "$ " + InAppCashItems[4].ToString();
 		item6Price.text = "$ " + InAppCashItems[5].ToString();
 		
-		InAppCashItemsDescription = Constants.InAppItemsForCash;
+		InAppCashItemsDescription = Constant.InAppItemsForCash;
 		
 		item1Description.text = InAppCashItemsDescription[0].ToString()+ " CASH";
 		item2Description.text = InAppCashItemsDescription[1].ToString()+ " CASH";

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Fills six gold store rows from Constants; both arrays need at least six entries or Start throws.
+/// Fills six gold store rows from Constant; both arrays need at least six entries or Start throws.
 /// </summary>
 public class InAppGoldHandler : MonoBehaviour {
 
@@ -27,7 +27,7 @@ public class InAppGoldHandler : MonoBehaviour {
 	void Start () {
 		inapp = GameObject.Find("InAppHandler").GetComponent<InAppHandler>();
 		
-		InAppGoldItems = Constants.InAppPriceForGold;
+		InAppGoldItems = Constant.InAppPriceForGold;
 		
 		// Prices show as the raw double after a dollar sign, so a whole number shows with no
 		// cents.
@@ -38,7 +38,7 @@ public class InAppGoldHandler : MonoBehaviour {
 		item5Price.text = "$ " + InAppGoldItems[4].ToString();
 		item6Price.text = "$ " + InAppGoldItems[5].ToString();
 		
-		InAppGoldItemsDescription = Constants.InAppItemsForGold;
+		InAppGoldItemsDescription = Constant.InAppItemsForGold;
 		
 		item1Description.text = InAppGoldItemsDescription[0].ToString()+ " GOLD";
 		item2Description.text = InAppGoldItemsDescription[1].ToString()+ " GOLD";

@@ -108,10 +108,10 @@ public class TutorialStep : TouchHandler {
 		// Aiming is locked before step 3 and unlocked at step 3; later steps only re-enable the
 		// fire button.
 		if(getCurrentStep()<3){
-			Constants.canUserAim = false;
+			Constant.canUserAim = false;
 		}
 		else if(getCurrentStep()==3){
-			Constants.canUserAim = true;
+			Constant.canUserAim = true;
 		}
 		else {
 			GameObject.Find("btnFire").transform.collider.enabled=true;
