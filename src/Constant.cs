@@ -19,7 +19,8 @@ public static class Constant {
 	public static int totalEnemies;
 	public static int totalEnemyCount;
 	public static int AliveEnemyCount;
-	public static int totalKilledEnemiesCount;
+	// The running kill total carries on from the saved one.
+	public static int totalKilledEnemiesCount = PreferenceManager.totalKilledEnemies();
 	public static int totalBullets;
 	public static int totalScore;
 	public static bool isGamePaused;
