@@ -206,7 +206,7 @@ public class JoystickInput : MonoBehaviour
        
 
         // Pushing up past 0.5 starts every escalator upwards when the hero stands on a lower one,
-        // and always halts walking.
+        // starts the level's ladder, and always halts walking.
         if (MovementJoystick.GetAxis("Vertical") > .5)
         {
             if (GameObject.Find("Escaltor") != null
@@ -219,6 +219,10 @@ public class JoystickInput : MonoBehaviour
                     temp.transform.FindChild("EscCollider").GetComponent<EscalatorHandler>().MoveUpOnEscalatore();
                 }
                 Constant.isUsingEscalator = true;
+            }
+            if (FindObjectOfType(typeof(LadderHandler)) != null)
+            {
+                Constant.isObjectMovingOnLadder = true;
             }
             
             if (audio.isPlaying)
@@ -242,6 +246,10 @@ public class JoystickInput : MonoBehaviour
                 {
                     temp.transform.FindChild("EscCollider").GetComponent<EscalatorHandler>().MoveDownOnEscalators();
                 }
+            }
+            if (FindObjectOfType(typeof(LadderHandler)) != null)
+            {
+                Constant.isObjectMovingOnLadder = true;
             }
 
             animArm.SetInteger("states", 0);

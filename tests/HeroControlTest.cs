@@ -105,7 +105,8 @@ public class HeroControlTest : SceneTest
 		ladder.endPos = Make("Top", y: 5).transform;
 		for (int y = 5; y >= 0; y -= 5)
 		{
-			Constant.isObjectMovingOnLadder = true;
+			Push(0, y > 0 ? 0.51f : -0.56f);
+			Push(0, 0);
 			EngineHost.CollideStay(body.gameObject, platform);
 			Assert.True(body.gravityScale == 0.1f && body.mass == 150);
 			EngineHost.Run(5.2f);
