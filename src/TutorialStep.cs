@@ -105,9 +105,9 @@ public class TutorialStep : TouchHandler {
 			                                                               ,-4.545965f);
 			GameObject.FindGameObjectWithTag("HUD").GetComponent<HUDScript>().buttonsCollider.enabled=false;
 		}
-		// Aiming is locked before step 3 and unlocked at step 3; later steps only re-enable the
-		// fire button.
-		if(getCurrentStep()<3){
+		// Aiming is locked before step 3 and unlocked at step 3; later steps, and the last one
+		// (no step left active reads as 1), only re-enable the fire button.
+		if(getCurrentStep()<3 && nextStep!= null){
 			Constant.canUserAim = false;
 		}
 		else if(getCurrentStep()==3){

@@ -116,7 +116,7 @@ public class HeroControlTest : SceneTest
 	}
 
 	// Walks 1 a frame.
-	private static JoystickInput MakeHero()
+	internal static JoystickInput MakeHero()
 	{
 		GameObject sounds = Make("EnemyDieSound");
 		for (int i = 0; i < 3; i++)
@@ -162,7 +162,7 @@ public class HeroControlTest : SceneTest
 		return ground;
 	}
 
-	private static void Push(float h, float v, string aim = "")
+	internal static void Push(float h, float v, string aim = "")
 	{
 		GameObject.Find("CNJoystickMovement" + aim).GetComponent<CNAbstractController>().MoveFinger(h, v);
 		EngineHost.Step();

@@ -62,7 +62,7 @@ public class TutorialTest : SceneTest
 		var s = S(h, 2).GetComponent<TutorialStep>();
 		var cam = s.CNControlCamera = Make("Cam");
 		s.anim = cam.AddComponent<Animator>();
-		EngineHost.Step();
+		HeroControlTest.MakeHero();
 		Assert.False(c.enabled);
 		Assert.Equal(200, fire.transform.localPosition.z);
 		Assert.False(Constant.canUserAim);
@@ -75,6 +75,8 @@ public class TutorialTest : SceneTest
 		h.moveNext(4);
 		Assert.True(c.enabled);
 		Assert.Equal(-4.545965f, fire.transform.localPosition.z);
+		HeroControlTest.Push(1, 1, "Aim");
+		Assert.Equal(45, GameObject.Find("topCenter").transform.localEulerAngles.z, 3);
 	}
 
 	[Fact]
