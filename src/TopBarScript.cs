@@ -7,7 +7,11 @@ public class TopBarScript : MonoBehaviour {
 
 	public TextMesh fuelText;
 
+	void Start () {
+		updateFuelData();
+	}
+
 	public void updateFuelData () {
-		fuelText.text = ((int)FuelManager.FuelValue).ToString();
+		fuelText.text = Mathf.RoundToInt(FuelManager.FuelValue).ToString();
 	}
 }

@@ -12,6 +12,13 @@ public class FuelAndStoreTest : SceneTest
 		return fuel;
 	}
 
+	static TopBarScript Bar()
+	{
+		TopBarScript bar = Make("TopBar").AddComponent<TopBarScript>();
+		bar.fuelText = Make("Text").AddComponent<TextMesh>();
+		return bar;
+	}
+
 	static void Away(double s)
 	{
 		PlayerPrefs.SetString("gameCloseTime", PreferenceManager.getGameCloseTime().AddSeconds(-s).ToBinary().ToString());
@@ -43,14 +50,26 @@ public class FuelAndStoreTest : SceneTest
 	[InlineData(0.9f, 20, "100", 1f)]
 	public void PlayingRefillsTheTopBarUpToFull(float stored, float seconds, string shown, float saved)
 	{
-		TopBarScript bar = Make("TopBar").AddComponent<TopBarScript>();
-		bar.fuelText = Make("Text").AddComponent<TextMesh>();
 		PreferenceManager.setFuelValue(stored);
 		Make("FuelManager").AddComponent<FuelManager>().maxSecToRefillFuel = 100;
+		TopBarScript bar = Bar();
 		EngineHost.Run(seconds, 1);
 
 		Assert.Equal(shown, bar.fuelText.text);
 		Assert.Equal(saved, PreferenceManager.getFuelValue());
+	}
+
+	[Fact]
+	public void TopBarShowsFullTankThenRoundedFuel()
+	{
+		StartFuel(1);
+		TopBarScript bar = Bar();
+		EngineHost.Step(0);
+		Assert.Equal("100", bar.fuelText.text);
+		FuelManager.UseFuel();
+		FuelManager.UseFuel();
+		EngineHost.Step(0);
+		Assert.Equal("80", bar.fuelText.text);
 	}
 
 	[Theory]
