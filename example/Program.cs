@@ -141,7 +141,8 @@ static class Program
 			}
 			EngineHost.Step(dt);
 
-			// A bullet that reaches an enemy hits it, as the physics engine would report.
+			// A bullet that reaches an enemy hits it and is stopped by its collider, as the physics
+			// engine would do.
 			foreach (GameObject bullet in GameObject.FindGameObjectsWithTag("Bullet"))
 			{
 				foreach (GameObject enemy in GameObject.FindGameObjectsWithTag("enemy"))
@@ -149,6 +150,7 @@ static class Program
 					if (Vector3.Distance(bullet.transform.position, enemy.transform.position) < 0.5f)
 					{
 						EngineHost.Collide(bullet, enemy);
+						bullet.rigidbody2D.velocity = Vector2.zero;
 					}
 				}
 			}

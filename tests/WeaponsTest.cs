@@ -164,7 +164,7 @@ public class WeaponsTest : SceneTest
 		Run(1);
 		False(signal.activeSelf);
 		Equal(m.transform.position.x, m.transform.position.y, 3);
-		InRange(m.transform.localScale.x, 0.51f, 0.6f);
+		InRange(m.transform.localScale.x, 0.56f, 0.58f);
 		enemy.SetActive(false);
 		Run(0.1f);
 		False(m.activeSelf);

@@ -228,6 +228,8 @@ namespace UnityEngine
 			{
 				r.handle.done = true;
 				routines.Remove(r);
+				// What waits on this coroutine resumes in the frame it ends, as in Unity.
+				routines.Where(w => w.body.Current == r.handle).ToList().ForEach(Advance);
 				return;
 			}
 			r.frame = frame;
