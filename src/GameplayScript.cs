@@ -82,15 +82,14 @@ public class GameplayScript : MonoBehaviour
 			{
 				count++;
 				Constant.AliveEnemyCount = count;
-				// This check sits inside the loop, where count has just been incremented, so it
-				// only sees values of 1 or more.
-				if (Constant.AliveEnemyCount == 0)
-				{
-					GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(4);
-				}
 				hud.setZombieCount();
 			}
 			
+		}
+		// Once no enemy is left alive, the tutorial's step 4 advances where the level has one.
+		if (count == 0 && GameObject.FindGameObjectWithTag("TutorialHandler") != null)
+		{
+			GameObject.FindGameObjectWithTag("TutorialHandler").GetComponent<TutorialHandler>().moveNext(4);
 		}
 		// isLevelComplete keeps the panel from being queued twice when several kills land after
 		// the last enemy is counted.

@@ -12,14 +12,13 @@ public class SlidesTrigger : MonoBehaviour {
 	}
 
 	void OnCollisionEnter2D (Collision2D colObj) {
-		// && binds tighter than ||, so only the enemy test checks isPressed; bullets, heads,
-		// spikes or hang objects re-trigger it even after a press.
+		// isPressed keeps the button to one press, whichever of these hits it.
 		if (!isPressed && 
-			    (colObj.gameObject.tag == "enemy") || 
+			    ((colObj.gameObject.tag == "enemy") || 
 				(colObj.gameObject.tag == "Bullet") || 
 				(colObj.gameObject.tag == "Head") || 
 				(colObj.gameObject.tag == "Spikes") || 
-				(colObj.gameObject.tag == "HangObject")) {
+				(colObj.gameObject.tag == "HangObject"))) {
 			isPressed = true;
 			// The button sinks one unit away from the side it faces, taking its sign from the x
 			// scale.

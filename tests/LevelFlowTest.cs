@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -175,6 +176,8 @@ public class LevelFlowTest : SceneTest
 	{
 		GameplayScript level = MakeLevel();
 		TextMesh missiles = Make("Missiles").AddComponent<TextMesh>();
+		// The editor wires the count only into a public or serialized field.
+		Assert.True(typeof(GameplayScript).GetField("hummingMissileCount", BindingFlags.Instance | BindingFlags.NonPublic).IsDefined(typeof(SerializeField), false));
 		Set(level, "hummingMissileCount", missiles);
 		PlayerPrefs.SetInt("hunterWeaponCount", 3);
 		level.setHummingMissileCount();

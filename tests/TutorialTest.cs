@@ -168,6 +168,22 @@ public class TutorialTest : SceneTest
 	}
 
 	[Fact]
+	public void LastKillAdvancesStep4()
+	{
+		var h = Tut(4, 5);
+		S(h, 1).SetActive(false);
+		S(h, 4).SetActive(true);
+		MakeLevel(5, 6);
+		EngineHost.Step();
+		foreach (var e in GameObject.FindGameObjectsWithTag("enemy"))
+		{
+			Assert.Equal(4, h.getCurrentStep());
+			e.GetComponent<Enemy>().explode();
+		}
+		Assert.Equal(5, h.getCurrentStep());
+	}
+
+	[Fact]
 	public void BalloonAdvancesLevel6()
 	{
 		var h = Tut(6, 2);
