@@ -42,10 +42,10 @@ public class HeroTankScript : MonoBehaviour {
             else
             {
                 // Any held touch that is not on the fire button turns the gun towards the touch
-                // point; getAngle returns radians and 57.29578 converts them to degrees for Euler.
+                // point; getAngle returns radians, which Mathf.Rad2Deg turns into degrees.
                 float angle = UtilMethods.getAngle(Camera.main.ScreenToWorldPoint(Input.mousePosition), this.transform.position);
 
-                float angle2 = 57.29578f * angle;
+                float angle2 = Mathf.Rad2Deg * angle;
 
                 transform.localRotation = Quaternion.Euler(0, 0, angle2);
             }

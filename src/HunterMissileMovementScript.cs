@@ -138,7 +138,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
             // Turning is capped at tolerance degrees per second, 180, so a target behind the
             // missile takes about a second to face.
-            float angle = Mathf.MoveTowardsAngle(lastAngle, 57.29578f * t, tolerance * Time.deltaTime);
+            float angle = Mathf.MoveTowardsAngle(lastAngle, Mathf.Rad2Deg * t, tolerance * Time.deltaTime);
 
             transform.localRotation = Quaternion.Euler(0, 0, angle);
             #endregion
@@ -157,7 +157,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
         // Snaps straight to the target before tracking so the first capped turn starts from the
         // true bearing.
         float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
-        float angle2 = 57.29578f * t;
+        float angle2 = Mathf.Rad2Deg * t;
         transform.localRotation = Quaternion.Euler(0, 0, angle2);
         lastAngle = angle2;
     }
@@ -167,14 +167,14 @@ public class HunterMissileMovementScript : MonoBehaviour {
     private void bulletRotation()
     {
         Vector3 temp = gameObject.rigidbody.velocity;
-        float angle2 = Mathf.Atan2(temp.y, temp.x) * 57.29578f;
+        float angle2 = Mathf.Atan2(temp.y, temp.x) * Mathf.Rad2Deg;
         transform.localRotation = Quaternion.Euler(0, 0, angle2);
     }
 
     private void letsRotate()
     {
         float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
-        float angle = 57.29578f * t;
+        float angle = Mathf.Rad2Deg * t;
         Vector3 angleEuler = new Vector3(0, 0, angle);
 
         float time = setTime(angle) / 1;

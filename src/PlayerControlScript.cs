@@ -13,7 +13,7 @@ public class PlayerControlScript : MonoBehaviour {
 		if (!Constant.canUserAim) {
 			return;
 		}
-		aimAngle = 57.29578f * UtilMethods.getAngle(stickPosition, basePosition);
+		aimAngle = Mathf.Rad2Deg * UtilMethods.getAngle(stickPosition, basePosition);
 		applyRotation();
 	}
 
