@@ -26,7 +26,7 @@ public class FuelPushServiceHandler : MonoBehaviour {
 				using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity")) {
 					AndroidJavaClass pluginClass = new AndroidJavaClass("com.velmevo.fuelPushManager.MainActivity");
 					// Passes milliseconds, so seconds are multiplied by 1000.
-					pluginClass.CallStatic("appExit",(int)((int)timeToNotify*1000),86400,"","","");
+					pluginClass.CallStatic("appExit",timeToNotify*1000,86400,"","","");
 					pluginClass.Dispose();
 				}
 			}

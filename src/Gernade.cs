@@ -54,7 +54,6 @@ public class Gernade : MonoBehaviour {
 						}
 						if (!isHit) {
 							isHit = true;
-							isHit = true;
 							Destroy (rigidbody2D);
 							collider2D.enabled = false;
 

@@ -177,7 +177,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
         float angle = Mathf.Rad2Deg * t;
         Vector3 angleEuler = new Vector3(0, 0, angle);
 
-        float time = setTime(angle) / 1;
+        float time = setTime(angle);
         if (gameObject != null)
         {
             Hashtable args = new Hashtable();
