@@ -125,7 +125,6 @@ public class HunterMissileMovementScript : MonoBehaviour {
             }
             yield return new WaitForEndOfFrame();
 
-#region toward v 9
             // Speed grows by SPEED_STEP per second up to MAX_SPEED and is applied per frame as a
             // local x move, so the missile always flies along its facing.
             speed += SPEED_STEP * Time.deltaTime;
@@ -133,7 +132,6 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
             gameObject.transform.Translate(new Vector3(speed, 0, 0));
 
-            #region toward v 8
             float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
 
             // Turning is capped at tolerance degrees per second, 180, so a target behind the
@@ -141,8 +139,6 @@ public class HunterMissileMovementScript : MonoBehaviour {
             float angle = Mathf.MoveTowardsAngle(lastAngle, Mathf.Rad2Deg * t, tolerance * Time.deltaTime);
 
             transform.localRotation = Quaternion.Euler(0, 0, angle);
-            #endregion
-#endregion
 
             // lastAngle must hold the angle last applied, since MoveTowardsAngle steps from it and
             // not from the transform.
