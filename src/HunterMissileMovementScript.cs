@@ -17,7 +17,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
     private const float MAX_SPEED = 10;
 
 #region target
-    private GameObject TargetPlane;
+    private GameObject TargetEnemy;
 #endregion
 
     private float startDelay;
@@ -40,11 +40,11 @@ public class HunterMissileMovementScript : MonoBehaviour {
     {
         // Without an enemy at start nothing is launched, and Update deactivates the missile on its
         // first frame.
-        TargetPlane = GameObject.FindGameObjectWithTag("enemy");
+        TargetEnemy = GameObject.FindGameObjectWithTag("enemy");
 
-        if (TargetPlane != null)
+        if (TargetEnemy != null)
         {
-            maxDistance = Vector3.Distance(gameObject.transform.position, TargetPlane.transform.position);
+            maxDistance = Vector3.Distance(gameObject.transform.position, TargetEnemy.transform.position);
             startingDistance = maxDistance;
             startFollowShot(speed);
         }
@@ -52,14 +52,14 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
     void Update()
     {
-        if (TargetPlane == null)
+        if (TargetEnemy == null)
         {
             gameObject.SetActive(false);
             StopAllCoroutines();
             return;
         }
 
-        currentDistance = Vector3.Distance(gameObject.transform.position, TargetPlane.transform.position);
+        currentDistance = Vector3.Distance(gameObject.transform.position, TargetEnemy.transform.position);
         // maxDistance only ever grows, so coveredDistance stays in 0..maxDistance even if the
         // target moves away.
         maxDistance = (currentDistance >= maxDistance) ? currentDistance : maxDistance;
@@ -113,11 +113,11 @@ public class HunterMissileMovementScript : MonoBehaviour {
             initailOutOfBounds = false;
             // A deactivated target is swapped for whichever enemy the tag lookup returns next; if
             // none remains the missile switches itself off.
-            if (TargetPlane.activeSelf == false)
+            if (TargetEnemy.activeSelf == false)
             {
-                TargetPlane = GameObject.FindGameObjectWithTag("enemy");
+                TargetEnemy = GameObject.FindGameObjectWithTag("enemy");
             }
-            if (TargetPlane == null)
+            if (TargetEnemy == null)
             {
                 gameObject.SetActive(false);
                 StopAllCoroutines();
@@ -132,7 +132,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
             gameObject.transform.Translate(new Vector3(speed, 0, 0));
 
-            float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
+            float t = UtilMethods.getAngle(TargetEnemy.transform.position, transform.position);
 
             // Turning is capped at tolerance degrees per second, 180, so a target behind the
             // missile takes about a second to face.
@@ -152,7 +152,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
     {
         // Snaps straight to the target before tracking so the first capped turn starts from the
         // true bearing.
-        float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
+        float t = UtilMethods.getAngle(TargetEnemy.transform.position, transform.position);
         float angle2 = Mathf.Rad2Deg * t;
         transform.localRotation = Quaternion.Euler(0, 0, angle2);
         lastAngle = angle2;
@@ -169,7 +169,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
 
     private void letsRotate()
     {
-        float t = UtilMethods.getAngle(TargetPlane.transform.position, transform.position);
+        float t = UtilMethods.getAngle(TargetEnemy.transform.position, transform.position);
         float angle = Mathf.Rad2Deg * t;
         Vector3 angleEuler = new Vector3(0, 0, angle);
 
@@ -182,7 +182,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
             args.Add("oncompletetarget", gameObject);
             // This name must match the method below, since iTween calls it by string on this
             // object.
-            args.Add("oncomplete", "onDoorOpenCloseComplete");
+            args.Add("oncomplete", "onOpeningTurnComplete");
             iTween.RotateTo(gameObject, args);
         }
     }
@@ -244,7 +244,7 @@ public class HunterMissileMovementScript : MonoBehaviour {
         return 1f;
     }
 
-    void onDoorOpenCloseComplete()
+    void onOpeningTurnComplete()
     {
         Invoke("startTrackShot", startDelay);
     }
